@@ -18,11 +18,12 @@ public static class Program
             Frame(line);
         foreach (var g in PlayerLoop.scene.Where(g => g.activeSelf))
             Console.WriteLine($"{g.name} {g.transform.position} {g.transform.rotation} {g.GetComponent<Text>()?.text}");
+        PlayerLoop.Unload();
     }
 
     public static void LoadScene()
     {
-        PlayerLoop.scene.Clear();
+        PlayerLoop.Unload();
         var ball = Make("Ball", 0, 0, 0);
         ball.AddComponent<Rigidbody>();
         ball.AddComponent<CollisionManager>();

@@ -13,8 +13,8 @@ public class SaveManager : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // The file stays open until P is pressed; writing stops after that because start becomes
-        // false.
+        // The file stays open until P is pressed or the object is destroyed; writing stops after P
+        // because start becomes false.
         objWriter = new StreamWriter(filename);
         start = true;
     }
@@ -35,5 +35,11 @@ public class SaveManager : MonoBehaviour
                 objWriter.Close();
             }
         }
+    }
+
+    // The scene unloads, the object is destroyed or the application quits: close the file if P never did.
+    void OnDestroy()
+    {
+        objWriter?.Close();
     }
 }

@@ -178,6 +178,14 @@ namespace UnityEngine
                     Send(script, "OnCollisionEnter", new Collision { gameObject = other, contact = { point = point } });
         }
 
+        // Unloads the scene, calling each script's OnDestroy, as Unity does on unload and on quit.
+        public static void Unload()
+        {
+            foreach (var script in scene.SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList())
+                Send(script, "OnDestroy");
+            scene.Clear();
+        }
+
         static List<T> Active<T>() => scene.Where(g => g.activeSelf).SelectMany(g => g.components.OfType<T>()).ToList();
 
         static void Send(MonoBehaviour script, string method, params object[] args) =>

@@ -95,6 +95,10 @@ public class GameTests
         Program.Frame("P");
         Program.Frame("");
         Assert.Equal(new[] { "0\t0\t0", "0.02\t0\t0" }, File.ReadAllLines("positions.txt"));
+        Program.LoadScene();
+        Program.Frame("");
+        Program.LoadScene();
+        Assert.Equal(new[] { "0\t0\t0" }, File.ReadAllLines("positions.txt"));
     }
 
     [Fact]
