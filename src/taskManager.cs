@@ -2,12 +2,12 @@ using UnityEngine;
 
 public class taskManager : MonoBehaviour
 {
-    private GameObject[] array;
+    private GameObject[] targets;
     // Start is called before the first frame update
     void Start()
     {
         // Targets are collected once at start; any tagged "HIT" later are never reactivated by R.
-        array = GameObject.FindGameObjectsWithTag("HIT");
+        targets = GameObject.FindGameObjectsWithTag("HIT");
     }
 
     // Update is called once per frame
@@ -15,7 +15,7 @@ public class taskManager : MonoBehaviour
     {
         if (Input.GetKeyDown(KeyCode.R))
         {
-            foreach (GameObject g in array)
+            foreach (GameObject g in targets)
                 g.SetActive(true);
         }
     }
