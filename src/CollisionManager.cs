@@ -18,8 +18,7 @@ public class CollisionManager : MonoBehaviour
     {
         if (Input.GetMouseButtonUp(0))
         {
-            Vector3 temp = new Vector3(1, 0, 0);
-            this.GetComponent<Rigidbody>().AddForce(temp * 50);
+            this.GetComponent<Rigidbody>().AddForce(new Vector3(1, 0, 0) * 50);
         }
         // Speed is estimated from how far the object moved since last frame, e.g. 0.2 units in
         // 0.02 s gives 10; it includes any movement not caused by physics.
